@@ -340,12 +340,11 @@ namespace lorrevia.com.UCS.Json
                 {
                     throw new JsonCheckException("CostMove_CostCenterNumber Not Specified");
                 }
-                // A DepartmentName that fails its check reports the DestinationNumber message.
                 string tCheckDepartmentName;
                 Bridge.Common.Code_DepartmentName.CheckResultCode tCheckDepartmentResult = Bridge.Common.Code_DepartmentName.Check(inJsonCostMove.DepartmentName, out tCheckDepartmentName);
                 if (tCheckDepartmentResult != Bridge.Common.Code_DepartmentName.CheckResultCode.OK)
                 {
-                    throw new JsonCheckException("Invalid CostMove_DestinationNumber");
+                    throw new JsonCheckException("Invalid CostMove_Department");
                 }
                 inJsonCostMove.DepartmentName = tCheckDepartmentName;
                 string tCheckIxterioCostNumber;
