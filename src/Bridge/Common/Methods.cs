@@ -6,7 +6,7 @@ namespace lorrevia.com.Bridge.Common
 {
     public static class CheckMethod
     {
-        private const string c_MailAddrPattern = "^[A-Za-z0-9!#$%&'*+/=?^_`{|}~-]+(\\.[A-Za-z0-9!#$%&'*+/=?^_`{|}~-]+)*@[A-Za-z0-9-]+(\\.[A-Za-z0-9-]+)*\\.[A-Za-z]{2,}$";
+        private const string c_MailAddrPattern = "^[A-Za-z0-9!#$%&'*+/=?^_`{|}~-]+(\\.[A-Za-z0-9!#$%&'*+/=?^_`{|}~-]+)*@[A-Za-z0-9-]+(\\.[A-Za-z0-9-]+)*\\.[A-Za-z]{2,}\\z";
 
         /// <summary>
         /// One address: a local part, '@', and a domain with at least one dot.
@@ -85,7 +85,7 @@ namespace lorrevia.com.Bridge.Common
         /// </summary>
         public static bool CheckGUIDString_UnFormat(string inGUID)
         {
-            return CheckMethod.RegularExpression(inGUID, "^[0-9A-Fa-f]{32}$", true);
+            return CheckMethod.RegularExpression(inGUID, "^[0-9A-Fa-f]{32}\\z", true);
         }
     }
 
