@@ -18,7 +18,7 @@ namespace lorrevia.com.UCS.Json.Tests
             tOwner.OwnerID = "owner-1";
             tOwner.OwnerCD = "ACME01";
             tOwner.OwnerName = "Acme";
-            tOwner.PutMessageStartTime = new UTCDateTime(new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc));
+            tOwner.PutMessageStartTime = new UTCDateTime(new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc));
             tOwner.PutMessageEndTime = UTCDateTime.MaxDateTime;
             tOwner.OwnerAttributeCD = "STANDARD";
             tOwner.SystemMessageVersion = Common.SystemMessageVersionCode.Version2;
