@@ -103,14 +103,12 @@ namespace lorrevia.com.UCS.Central
         internal INIOwnerAttribute(INIFile inINIFile, string inOwnerAttributeCD)
         {
             string tSection = "OwnerAttribute:" + inOwnerAttributeCD;
-            OwnerAttributeCD = inOwnerAttributeCD;
             UseControlEndpointSeparate = inINIFile.GetBool(tSection, "UseControlEndpointSeparate");
             UseControlAgentWatch = inINIFile.GetBool(tSection, "UseControlAgentWatch");
             UseControlCallPhoneNode = inINIFile.GetBool(tSection, "UseControlCallPhoneNode");
             AllowStatistics = inINIFile.GetBool(tSection, "AllowStatistics");
         }
 
-        public string OwnerAttributeCD { get; private set; }
         /// <summary>
         /// Ping, HTTP and TCP port watches have limits of their own.
         /// </summary>

@@ -169,7 +169,6 @@ namespace lorrevia.com.UCS.Central
     /// </summary>
     public class TBLMonitorNode
     {
-        public string NodeID { get; set; }
         public NodeStatusTypeCode NodeStatusType { get; set; }
         public UTCDateTime HeartBeat1stTime { get; set; }
         public UTCDateTime HeartBeatTime { get; set; }
@@ -190,7 +189,6 @@ namespace lorrevia.com.UCS.Central
                     return null;
                 }
                 TBLMonitorNode tTBLMonitorNode = new TBLMonitorNode();
-                tTBLMonitorNode.NodeID = DBControl.GetDBString(tSqlDataReader["B01001"]);
                 tTBLMonitorNode.NodeStatusType = (NodeStatusTypeCode)Convert.ToInt32(tSqlDataReader["B01002"]);
                 tTBLMonitorNode.HeartBeat1stTime = new UTCDateTime(DBControl.GetDBString(tSqlDataReader["B01003"]), false);
                 tTBLMonitorNode.HeartBeatTime = new UTCDateTime(DBControl.GetDBString(tSqlDataReader["B01004"]), false);
@@ -206,8 +204,6 @@ namespace lorrevia.com.UCS.Central
     /// </summary>
     public class TBLMonitorInstance
     {
-        public string NodeID { get; set; }
-        public string InstanceID { get; set; }
         public NodeStatusTypeCode NodeStatusType { get; set; }
 
         /// <summary>
@@ -221,8 +217,6 @@ namespace lorrevia.com.UCS.Central
                 while (tSqlDataReader.Read() == true)
                 {
                     TBLMonitorInstance tTBLMonitorInstance = new TBLMonitorInstance();
-                    tTBLMonitorInstance.NodeID = DBControl.GetDBString(tSqlDataReader["B03001"]);
-                    tTBLMonitorInstance.InstanceID = DBControl.GetDBString(tSqlDataReader["B03002"]);
                     tTBLMonitorInstance.NodeStatusType = (NodeStatusTypeCode)Convert.ToInt32(tSqlDataReader["B03003"]);
                     tTBLMonitorInstances.Add(tTBLMonitorInstance);
                 }
