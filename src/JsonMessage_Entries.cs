@@ -16,7 +16,11 @@ namespace lorrevia.com.UCS.Json
             // it performs is stored back on the object.
             entries.HostName = JsonCommon.CheckHostName(entries.HostName);
             // Each entry is validated in turn, and the first entry that fails stops the whole
-            // batch. A payload with no Messages key leaves the array null, so the foreach throws.
+            // batch. A payload with no Messages key leaves the array null, which is refused.
+            if (entries.Messages == null)
+            {
+                throw new JsonCheckException("Invalid Messages(Null)");
+            }
             foreach (JsonMessage_Entry entry in entries.Messages)
             {
                 entry.Check();

@@ -115,17 +115,26 @@ namespace lorrevia.com.UCS.Json
 
 		public JsonPrimaryOwner_Insert()
 		{
-			// These defaults apply only when a key is absent, because the serializer overwrites
-			// the values of keys that are present.
+			// These defaults serve objects built in code: the serializer skips the constructor,
+			// and a request must carry the OwnerAttributeCD and StartDate keys (IsRequired).
 			this.OwnerAttributeCD = Code_OwnerAttributeCD.Default_OwnerAttributeCD;
-			// The default start date is used when the client sends none, and it is checked
-			// afterwards against the trial and billing rules.
+			// The default start date is checked against the trial and billing rules like a sent one.
 			this.StartDate = "19700101";
-            // A password is always generated at construction, and it is kept only when the request
-            // has no UserPassword key.
+            // A password is always generated at construction, and it is kept only when the object
+            // is sent without one.
             this.UserPassword = GenerateMethod.GeneratePassword();
             
         }
+
+		/// <summary>
+		/// The serializer skips the constructor, so a request is given its generated password here;
+		/// it is kept only when the request has no UserPassword key.
+		/// </summary>
+		[OnDeserializing]
+		private void OnDeserializing(StreamingContext inContext)
+		{
+			this.UserPassword = GenerateMethod.GeneratePassword();
+		}
 
 		/// <summary>
 		/// このクラスのJSON文字列を返す。
@@ -186,11 +195,7 @@ namespace lorrevia.com.UCS.Json
 		[DataMember(EmitDefaultValue = false, IsRequired = true)]
 		public string UserMailAddr { get; set; }
 
-		/// <summary>
-		/// With EmitDefaultValue false, a false value is left out on output, unlike the other user
-		/// flags that always appear.
-		/// </summary>
-		[DataMember(EmitDefaultValue = false, IsRequired = true)]
+		[DataMember(EmitDefaultValue = true, IsRequired = true)]
 		public bool UserEnable { get; set; }
 
 		[DataMember(EmitDefaultValue = false, IsRequired = true)]

@@ -253,10 +253,15 @@ namespace lorrevia.com.UCS.Json
 		/// <summary>
 		/// Used share as a percent. The subtraction and the division happen on longs, so the result
 		/// is a whole number before the float cast. For example, capacity 1000 and free 250 gives
-		/// 750 * 100 / 1000 = 75.
+		/// 750 * 100 / 1000 = 75. A capacity of 0, such as a drive that is not ready, has no share
+		/// and gives an empty value.
 		/// </summary>
 		private string doGetUsePercent(long inCapacity, long inFree)
 		{
+			if (inCapacity == 0)
+			{
+				return string.Empty;
+			}
 			return ((float)((inCapacity - inFree) * 100 / inCapacity)).ToString();
 		}
 

@@ -98,6 +98,15 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(tStart.AddDays(30 + 1).AddMilliseconds(-1), tIns.EndTime.DateTime);
         }
 
+        [Fact]
+        public void OwnerRegistrationWithoutPasswordGetsOneAndADisabledUserIsWritten()
+        {
+            JsonPrimaryOwner_Insert tIns = doInsert("UserPassword", null, "UserEnable", "false");
+
+            Assert.Equal(tIns.UserPassword, JsonCommon.CheckUserPassword(tIns.UserPassword));
+            Assert.Contains("\"UserEnable\":false", tIns.GetJsonString());
+        }
+
         [Theory]
         [InlineData(60, "BillingType", "1")]
         [InlineData(-1, "BillingType", "3", "DepartmentCD", "''", "CostPerson_Manager", c_Person, "CostPerson_Operator", c_Person)]
