@@ -347,7 +347,7 @@ namespace lorrevia.com.UCS.Json
                     throw new JsonCheckException("Invalid CostMove_Department");
                 }
                 inJsonCostMove.DepartmentName = tCheckDepartmentName;
-                string tCheckIxterioCostNumber;
+                string tCheckCostCenterNumber;
                 if (string.IsNullOrEmpty(inJsonCostMove.DestinationNumber) == false)
                 {
                     string tCheckDestinationNumber;
@@ -358,12 +358,12 @@ namespace lorrevia.com.UCS.Json
                     }
                     inJsonCostMove.DestinationNumber = tCheckDestinationNumber;
                 }
-                Bridge.Common.Code_IxterioCostNumber.CheckResultCode tCheckCostCenterNumberResult = Bridge.Common.Code_IxterioCostNumber.Check(inJsonCostMove.CostCenterNumber, out tCheckIxterioCostNumber);
+                Bridge.Common.Code_IxterioCostNumber.CheckResultCode tCheckCostCenterNumberResult = Bridge.Common.Code_IxterioCostNumber.Check(inJsonCostMove.CostCenterNumber, out tCheckCostCenterNumber);
                 if (tCheckCostCenterNumberResult != Bridge.Common.Code_IxterioCostNumber.CheckResultCode.OK)
                 {
                     throw new JsonCheckException("Invalid CostMove_CostCenterNumber");
                 }
-                inJsonCostMove.CostCenterNumber = tCheckIxterioCostNumber;
+                inJsonCostMove.CostCenterNumber = tCheckCostCenterNumber;
             }
             else
             {
@@ -413,9 +413,9 @@ namespace lorrevia.com.UCS.Json
             }
             return true;
         }
-        public static void CheckKickerPlan(bool inLB4Enable, KickerPlanCode? inKickerPlan)
+        public static void CheckKickerPlan(bool inUseKicker, KickerPlanCode? inKickerPlan)
         {
-            if (inLB4Enable == true)
+            if (inUseKicker == true)
             {
                 if (inKickerPlan.HasValue == false)
                 {
@@ -438,8 +438,7 @@ namespace lorrevia.com.UCS.Json
         /// <summary>
         /// A date string in the same 8-character form that CheckStartDate accepts.
         /// </summary>
-        public const
-            string c_InitStartDateString = "19700101";
+        public const string c_InitStartDateString = "19700101";
         /// <summary>
         /// The input must be exactly 8 characters and parse as a date. A day other than 01 is
         /// rejected only when the billing attribute's first-of-month limit for this charge mode is
@@ -500,10 +499,10 @@ namespace lorrevia.com.UCS.Json
         /// </summary>
         public static BillingTypeCode CheckBillingType(Bridge.Common.INICentralValues inINICentralValues, BillingTypeCode inBillingType)
         {
-            int tUserResultCode = (int)inBillingType;
-            if (Bridge.Common.EnumMethod.IsDefined_Number<BillingTypeCode>(tUserResultCode) == false)
+            int tBillingType = (int)inBillingType;
+            if (Bridge.Common.EnumMethod.IsDefined_Number<BillingTypeCode>(tBillingType) == false)
             {
-                throw new JsonCheckException("Invalid BillingType(Not Define):" + tUserResultCode);
+                throw new JsonCheckException("Invalid BillingType(Not Define):" + tBillingType);
             }
             if (inBillingType == BillingTypeCode.Online)
             {
@@ -1104,7 +1103,7 @@ namespace lorrevia.com.UCS.Json
         /// result follows node type: true for Windows and Linux, false otherwise. When it is
         /// controlled, false passes, and true is allowed only on Windows or Linux.
         /// </summary>
-        public static bool CheckAllowAgent(Central.INIOwnerAttribute inINIOwnerAttribute, NodeTypeCode inNodeType, bool inAllowAgentXXXX)
+        public static bool CheckAllowAgent(Central.INIOwnerAttribute inINIOwnerAttribute, NodeTypeCode inNodeType, bool inAllowAgent)
         {
             if (inINIOwnerAttribute.UseControlAgentWatch == false)
             {
@@ -1118,7 +1117,7 @@ namespace lorrevia.com.UCS.Json
                 }
                 return false;
             }
-            if (inAllowAgentXXXX == false)
+            if (inAllowAgent == false)
             {
                 return false;
             }
@@ -1130,7 +1129,7 @@ namespace lorrevia.com.UCS.Json
                         return true;
                     }
             }
-            throw new JsonCheckException("Invalid AllowAgent(Not Allowed):" + inAllowAgentXXXX);
+            throw new JsonCheckException("Invalid AllowAgent(Not Allowed):" + inAllowAgent);
         }
         /// <summary>
         /// Without node-level phone control, calls are always enabled and the request value is

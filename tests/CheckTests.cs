@@ -159,9 +159,9 @@ namespace lorrevia.com.UCS.Json.Tests
         [InlineData(true, null, "KickerPlan Not Specified")]
         [InlineData(true, 9, "Invalid KickerPlan : 9")]
         [InlineData(false, 1, "KickerPlan Specified")]
-        public void KickerPlan_Refused(bool inLB4Enable, int? inKickerPlan, string inMessage)
+        public void KickerPlan_Refused(bool inUseKicker, int? inKickerPlan, string inMessage)
         {
-            JsonCheckException tException = Assert.Throws<JsonCheckException>(() => JsonCommon.CheckKickerPlan(inLB4Enable, (KickerPlanCode?)inKickerPlan));
+            JsonCheckException tException = Assert.Throws<JsonCheckException>(() => JsonCommon.CheckKickerPlan(inUseKicker, (KickerPlanCode?)inKickerPlan));
             Assert.Equal(inMessage, tException.Message);
         }
 
