@@ -321,37 +321,37 @@ namespace lorrevia.com.UCS.Json
             JsonNodeCostInfo_Update updateJson = (JsonNodeCostInfo_Update)ser.ReadObject(mem);
             //----------
             updateJson.SetAllowSalesNodeType(inTBLNode.AllowSalesNodeType);
-            InstanceTypeCode fieldInstanceType;
+            InstanceTypeCode tInstanceType;
             if (inTBLNode.IsMultiInstanceNode == true)
             {
-                fieldInstanceType = InstanceTypeCode.Multi;
+                tInstanceType = InstanceTypeCode.Multi;
             }
             else
             {
-                fieldInstanceType = InstanceTypeCode.Single;
+                tInstanceType = InstanceTypeCode.Single;
             }
             //----------
             updateJson.LimitDays = JsonCommon.CheckLimitDays(inTBLOwner.INIOwnerAttribute.AllowStatistics, updateJson.LimitDays);
             // Whether API watching is allowed depends on the node type, the cloud type and whether
             // the node is single or multi-instance.
-            updateJson.AllowAPIWatch = JsonCommon.CheckAllowAPIWatch(updateJson.Base_NodeType, updateJson.Base_CloudType, fieldInstanceType, updateJson.AllowAPIWatch);
+            updateJson.AllowAPIWatch = JsonCommon.CheckAllowAPIWatch(updateJson.Base_NodeType, updateJson.Base_CloudType, tInstanceType, updateJson.AllowAPIWatch);
             // The three agent flags are passed through the same owner and node-type check one at a
             // time.
             updateJson.AllowAgentResource = JsonCommon.CheckAllowAgent(inTBLOwner.INIOwnerAttribute, updateJson.Base_NodeType, updateJson.AllowAgentResource);
             updateJson.AllowAgentProcess = JsonCommon.CheckAllowAgent(inTBLOwner.INIOwnerAttribute, updateJson.Base_NodeType, updateJson.AllowAgentProcess);
             updateJson.AllowAgentLog = JsonCommon.CheckAllowAgent(inTBLOwner.INIOwnerAttribute, updateJson.Base_NodeType, updateJson.AllowAgentLog);
             updateJson.AllowPhoneCall = JsonCommon.CheckAllowPhoneCall_Node(inTBLOwner.INIOwnerAttribute, updateJson.AllowPhoneCall);
-            int fieldEndpointNumber;
-            int fieldMaxPingNumber;
-            int fieldMaxHttpNumber;
-            int fieldMaxTcpNumber;
+            int tEndpointNumber;
+            int tPingWatchMaxNumber;
+            int tHttpWatchMaxNumber;
+            int tTCPPortWatchMaxNumber;
             // The endpoint total and the ping, HTTP and TCP maximums are checked together in one
             // call, because they are limited jointly. Its out values replace all four fields.
-            JsonCommon.CheckEndpointNumber(inTBLOwner.INIOwnerAttribute, updateJson.Base_NodeType, updateJson.EndpointNumber, updateJson.PingWatchMaxNumber, updateJson.HttpWatchMaxNumber, updateJson.TCPPortWatchMaxNumber, out fieldEndpointNumber, out fieldMaxPingNumber, out fieldMaxHttpNumber, out fieldMaxTcpNumber);
-            updateJson.EndpointNumber = fieldEndpointNumber;
-            updateJson.PingWatchMaxNumber = fieldMaxPingNumber;
-            updateJson.HttpWatchMaxNumber = fieldMaxHttpNumber;
-            updateJson.TCPPortWatchMaxNumber = fieldMaxTcpNumber;
+            JsonCommon.CheckEndpointNumber(inTBLOwner.INIOwnerAttribute, updateJson.Base_NodeType, updateJson.EndpointNumber, updateJson.PingWatchMaxNumber, updateJson.HttpWatchMaxNumber, updateJson.TCPPortWatchMaxNumber, out tEndpointNumber, out tPingWatchMaxNumber, out tHttpWatchMaxNumber, out tTCPPortWatchMaxNumber);
+            updateJson.EndpointNumber = tEndpointNumber;
+            updateJson.PingWatchMaxNumber = tPingWatchMaxNumber;
+            updateJson.HttpWatchMaxNumber = tHttpWatchMaxNumber;
+            updateJson.TCPPortWatchMaxNumber = tTCPPortWatchMaxNumber;
             //----------
             return updateJson;
         }

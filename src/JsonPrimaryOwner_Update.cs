@@ -26,9 +26,8 @@ namespace lorrevia.com.UCS.Json
         /// </summary>
         public static JsonPrimaryOwner_Update GetObject(string inJsonString)
 		{
-			// This reads INIInstance, while the insert path calls GetInstance, so both paths may
-			// not see the same settings.
-			INICentralValues inINICentralValues = INICentralValues.INIInstance;
+			// INIInstance is the same loaded instance that the insert path gets from GetInstance.
+			INICentralValues tINICentralValues = INICentralValues.INIInstance;
 			DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(JsonPrimaryOwner_Update));
 			MemoryStream stream = new MemoryStream(Encoding.Unicode.GetBytes(inJsonString));
 			JsonPrimaryOwner_Update ins = (JsonPrimaryOwner_Update)serializer.ReadObject(stream);
@@ -36,15 +35,15 @@ namespace lorrevia.com.UCS.Json
 			// The update repeats the insert checks except the start date, codes and user fields,
 			// which an update does not carry.
 			ins.OwnerName = JsonCommon.CheckOwnerName(ins.OwnerName);
-			ins.BillingType = JsonCommon.CheckBillingType(inINICentralValues, ins.BillingType);
+			ins.BillingType = JsonCommon.CheckBillingType(tINICentralValues, ins.BillingType);
 			ins.NoCharge = JsonCommon.CheckNoCharge(ins.BillingType, ins.NoCharge);
 			ins.BillingCD = JsonCommon.CheckBillingCD(ins.BillingType, ins.NoCharge, ins.BillingCD);
-			ins.DepartmentCD = JsonCommon.CheckDepartmentCD(inINICentralValues.Use_App_DepartmentControl, ins.BillingType, ins.DepartmentCD);
+			ins.DepartmentCD = JsonCommon.CheckDepartmentCD(tINICentralValues.Use_App_DepartmentControl, ins.BillingType, ins.DepartmentCD);
 			ins.OwnerAttributeCD = JsonCommon.CheckOwnerAttributeCD(ins.OwnerAttributeCD);
 			
-			JsonCommon.CheckCostPerson(inINICentralValues.Owner_AllowCostPerson, inINICentralValues.Owner_CostPerson_MailAddrPattern, ins.BillingType, ins.CostPerson_Manager);
-			JsonCommon.CheckCostPerson(inINICentralValues.Owner_AllowCostPerson, inINICentralValues.Owner_CostPerson_MailAddrPattern, ins.BillingType, ins.CostPerson_Operator);
-			JsonCommon.CheckCostMove(inINICentralValues.Owner_AllowCostMove, ins.BillingType, ins.NoCharge, ins.CostMove);
+			JsonCommon.CheckCostPerson(tINICentralValues.Owner_AllowCostPerson, tINICentralValues.Owner_CostPerson_MailAddrPattern, ins.BillingType, ins.CostPerson_Manager);
+			JsonCommon.CheckCostPerson(tINICentralValues.Owner_AllowCostPerson, tINICentralValues.Owner_CostPerson_MailAddrPattern, ins.BillingType, ins.CostPerson_Operator);
+			JsonCommon.CheckCostMove(tINICentralValues.Owner_AllowCostMove, ins.BillingType, ins.NoCharge, ins.CostMove);
 			return ins;
 		}
 
