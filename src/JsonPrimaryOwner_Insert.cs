@@ -104,11 +104,11 @@ namespace lorrevia.com.UCS.Json
 		/// <summary>
 		/// このクラスのJSON文字列を返す。
 		/// </summary>
-		public static string GetJsonString(JsonPrimaryOwner_Insert inJsonPrimaryOwner_Post)
+		public static string GetJsonString(JsonPrimaryOwner_Insert inJsonPrimaryOwner_Insert)
 		{
 			DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(JsonPrimaryOwner_Insert));
 			MemoryStream stream = new MemoryStream();
-			serializer.WriteObject(stream, inJsonPrimaryOwner_Post);
+			serializer.WriteObject(stream, inJsonPrimaryOwner_Insert);
 			stream.Position = 0;
 			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
 		}
@@ -258,11 +258,11 @@ namespace lorrevia.com.UCS.Json
 		/// <summary>
 		/// このクラスのJSON文字列を返す。
 		/// </summary>
-		public static string GetJsonString(JsonPrimaryOwner_Insert_Result inJsonPrimaryOwner_Post)
+		public static string GetJsonString(JsonPrimaryOwner_Insert_Result inJsonPrimaryOwner_Insert_Result)
 		{
 			DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(JsonPrimaryOwner_Insert_Result));
 			MemoryStream stream = new MemoryStream();
-			serializer.WriteObject(stream, inJsonPrimaryOwner_Post);
+			serializer.WriteObject(stream, inJsonPrimaryOwner_Insert_Result);
 			stream.Position = 0;
 			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
 		}

@@ -50,11 +50,11 @@ namespace lorrevia.com.UCS.Json
 		/// <summary>
 		/// このクラスのJSON文字列を返す。
 		/// </summary>
-		public static string GetJsonString(JsonPrimaryOwner_Update inJsonPrimaryOwner_Post)
+		public static string GetJsonString(JsonPrimaryOwner_Update inJsonPrimaryOwner_Update)
 		{
 			DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(JsonPrimaryOwner_Update));
 			MemoryStream stream = new MemoryStream();
-			serializer.WriteObject(stream, inJsonPrimaryOwner_Post);
+			serializer.WriteObject(stream, inJsonPrimaryOwner_Update);
 			stream.Position = 0;
 			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
 		}

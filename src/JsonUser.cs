@@ -357,12 +357,12 @@ namespace lorrevia.com.UCS.Json
 			return (JsonUser_Insert_Result)theSerializer.ReadObject(theMemoryStream);
 		}
 
-		public static string GetJsonString(JsonUser_Insert_Result inJsonUser_Post)
+		public static string GetJsonString(JsonUser_Insert_Result inJsonUser_Insert_Result)
 		{
 			var theSerializer = new DataContractJsonSerializer(typeof(JsonUser_Insert_Result));
 			var theMemoryStream = new MemoryStream();
 
-			theSerializer.WriteObject(theMemoryStream, inJsonUser_Post);
+			theSerializer.WriteObject(theMemoryStream, inJsonUser_Insert_Result);
 			theMemoryStream.Position = 0;
 
 			return new StreamReader(theMemoryStream).ReadToEnd();
