@@ -47,7 +47,7 @@ namespace lorrevia.com.UCS.Json
 			stream.Position = 0;
 			// The serializer writes UTF-8 by default, which StreamReader detects and reads with
 			// its default encoding.
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
         public JsonPrimaryOwner()

@@ -110,7 +110,7 @@ namespace lorrevia.com.UCS.Json
 			MemoryStream stream = new MemoryStream();
 			serializer.WriteObject(stream, inJsonPrimaryOwner_Insert);
 			stream.Position = 0;
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
 		public JsonPrimaryOwner_Insert()
@@ -264,7 +264,7 @@ namespace lorrevia.com.UCS.Json
 			MemoryStream stream = new MemoryStream();
 			serializer.WriteObject(stream, inJsonPrimaryOwner_Insert_Result);
 			stream.Position = 0;
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
 		public JsonPrimaryOwner_Insert_Result()

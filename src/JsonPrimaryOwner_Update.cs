@@ -56,7 +56,7 @@ namespace lorrevia.com.UCS.Json
 			MemoryStream stream = new MemoryStream();
 			serializer.WriteObject(stream, inJsonPrimaryOwner_Update);
 			stream.Position = 0;
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
 		public JsonPrimaryOwner_Update()

@@ -40,7 +40,7 @@ namespace lorrevia.com.UCS.Json
 			MemoryStream stream = new MemoryStream();
 			serializer.WriteObject(stream, inJsonPrimaryOwners);
 			stream.Position = 0;
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
 		public JsonPrimaryOwners()

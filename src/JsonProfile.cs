@@ -30,7 +30,7 @@ namespace lorrevia.com.UCS.Json
 			MemoryStream stream = new MemoryStream();
 			serializer.WriteObject(stream, inJsonProfile);
 			stream.Position = 0;
-			StreamReader sr = new StreamReader(stream); return sr.ReadToEnd();
+			return new StreamReader(stream).ReadToEnd();
 		}
 
 		public JsonProfile()
