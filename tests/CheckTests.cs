@@ -6,7 +6,7 @@ using Xunit;
 namespace lorrevia.com.UCS.Json.Tests
 {
     /// <summary>
-    /// Jobs 17 to 23: the public checks of JsonCommon, with the shipped settings (UCS.ini), message
+    /// The public checks of JsonCommon, with the shipped settings (UCS.ini), message
     /// resources (MessageResource.txt) and an owner database made from the shipped schema.
     /// A refusal message that ends in ':' is followed by the rejected input; any other is the
     /// whole message, so a secret value is shown to be left out.
@@ -53,7 +53,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(inMessage.EndsWith(":") == true ? inMessage + tValue : inMessage, tException.Message);
         }
 
-        // Job 17: node settings checks.
+        // Node settings checks.
 
         [Fact]
         public void NodeSettings_ValidValuesPass()
@@ -165,7 +165,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(inMessage, tException.Message);
         }
 
-        // Job 18: phone settings checks.
+        // Phone settings checks.
 
         [Fact]
         public void PhoneSettings_ValidValuesPass()
@@ -201,7 +201,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(inMessage, tException.Message);
         }
 
-        // Job 19: message customization checks.
+        // Message customization checks.
 
         [Fact]
         public void MessageCustomize_ValidValuesPass()
@@ -229,7 +229,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doAssertRefused(inCheck, inValue, inPad, inMessage);
         }
 
-        // Job 20: cloud credential checks.
+        // Cloud credential checks.
 
         [Fact]
         public void CloudCredentials_ValidValuesPass()
@@ -266,7 +266,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doAssertRefused(inCheck, inValue, inPad, inMessage);
         }
 
-        // Job 21: notification checks.
+        // Notification checks.
 
         [Fact]
         public void Notification_ValidValuesPass()
@@ -291,7 +291,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(inMessage.EndsWith(":") == true ? inMessage + tHookName : inMessage, tException.Message);
         }
 
-        // Job 22: other public checks.
+        // Other public checks.
 
         [Fact]
         public void OtherChecks_ValidValuesPass()
@@ -365,7 +365,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.Equal(inPrefix, JsonCommon.GetOwnerCD_AutoPrefix(inBillingType, inNoCharge, tINIBillingAttribute.AutoCD_Prefix, tINIBillingAttribute.AutoCD_Prefix_Trial));
         }
 
-        // Job 23: a count from the owner database.
+        // A count from the owner database.
 
         [Fact]
         public void GetCount_CountsRowsAndNoneIsZero()

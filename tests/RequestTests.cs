@@ -8,7 +8,7 @@ using Kind = lorrevia.com.UCS.Central.AllowSalesNodeTypeCode;
 
 namespace lorrevia.com.UCS.Json.Tests
 {
-    /// <summary>Jobs 2 to 8: GetObject of the requests, on JSON as callers send it, with the shipped settings.</summary>
+    /// <summary>GetObject of the requests, on JSON as callers send it, with the shipped settings.</summary>
     public class RequestTests
     {
         /// <summary>An Online trial owner (no charge) with an auto code to be handed out.</summary>
@@ -79,7 +79,7 @@ namespace lorrevia.com.UCS.Json.Tests
             Assert.StartsWith(inMessage, tException.Message);
         }
 
-        // Job 2
+        // Owner registration
 
         [Fact]
         public void OwnerRegistrationIsNormalizedWithItsTrialEnd()
@@ -195,7 +195,7 @@ namespace lorrevia.com.UCS.Json.Tests
             }
         }
 
-        // Job 3
+        // Owner update
 
         [Fact]
         public void OwnerUpdateIsNormalized()
@@ -275,7 +275,7 @@ namespace lorrevia.com.UCS.Json.Tests
             }
         }
 
-        // Job 4
+        // New user
 
         [Theory]
         [InlineData(null, false)]
@@ -328,7 +328,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doThrows("Invalid OwnerCD(Reserved)", () => JsonUser_Insert.GetObject(tJson, false));
         }
 
-        // Job 5
+        // Password reset
 
         [Theory]
         [InlineData("", false)]
@@ -350,7 +350,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doThrows(inMessage, () => JsonUser_ResetPassword.GetObject(doJson(new[] { "UserPassword", inPassword })));
         }
 
-        // Job 6
+        // Primary-owner move
 
         [Fact]
         public void MoveAcceptsAnUnformattedGuid()
@@ -368,7 +368,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doThrows("Invalid NewPrimaryOwnerID:", () => JsonAppOwner_MoveTo.GetObject(doJson(new[] { "NewPrimaryOwnerID", inID })));
         }
 
-        // Job 7
+        // Messages posted by a host
 
         [Fact]
         public void PostedMessagesAreCheckedAndSubjectsShrunk()
@@ -406,7 +406,7 @@ namespace lorrevia.com.UCS.Json.Tests
             doThrows(inMessage, () => JsonMessage_Entries.GetObject(tJson));
         }
 
-        // Job 8
+        // Node cost settings update
 
         private static JsonNodeCostInfo_Update doCost(string inAttribute, Kind inType, bool inMulti, params string[] inOverrides)
         {

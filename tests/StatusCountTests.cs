@@ -6,7 +6,7 @@ using Xunit;
 namespace lorrevia.com.UCS.Json.Tests
 {
     /// <summary>
-    /// Jobs 9 and 10: an owner's and a node's status counts from the rows of an owner database.
+    /// An owner's and a node's status counts from the rows of an owner database.
     /// </summary>
     public class StatusCountTests
     {

@@ -18,7 +18,7 @@ using DB = lorrevia.com.BCL.DB;
 namespace lorrevia.com.UCS.Json.Tests
 {
     /// <summary>
-    /// The payloads written and read back, and the views built from database rows (jobs 1, 11 to 16).
+    /// The payloads written and read back, and the views built from database rows.
     /// </summary>
     public class ViewTests
     {
